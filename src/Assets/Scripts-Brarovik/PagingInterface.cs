@@ -1,0 +1,6 @@
+using UnityEngine;
+
+public interface PagingInterface {
+	void UpdateItems(int itemIndex, int itemNumberPerPage);
+	void setPageObjects();
+}
