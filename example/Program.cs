@@ -85,7 +85,7 @@ public static class Program {
 	}
 
 	private static void Print() {
-		foreach (Transform root in Shown<Transform>().Where(t => t.parent == null && (t.childCount > 0 || t.GetComponent<WebViewObject>() != null))) {
+		foreach (Transform root in Shown<Transform>().Where(t => t.parent == null && (t.childCount > 0 || t.GetComponent<UIButton>() != null || t.GetComponent<WebViewObject>() != null))) {
 			Print(root, 0);
 		}
 		Console.WriteLine("coins {0}  boosters {1}  drops {2}  music {3}  tutorial {4}",
@@ -110,9 +110,7 @@ public static class Program {
 			shows += " " + webView.url;
 		}
 		string name = transform.GetComponent<UIButton>() != null ? "[" + transform.name + "]" : transform.name;
-		if (depth == 0 || shows.Length > 0 || name[0] == '[' || transform.childCount == 0) {
-			Console.WriteLine(new string(' ', depth * 2) + name + shows);
-		}
+		Console.WriteLine(new string(' ', depth * 2) + name + shows);
 		foreach (Transform child in transform) {
 			if (child.gameObject.active) {
 				Print(child, depth + 1);

@@ -66,8 +66,9 @@ public static class Scene {
 		mission.missionButtonContainer = Child(control, "MissionButtonContainer");
 		mission.missionButtonContainer.AddComponent<Animation>();
 		Child(control, "StagePages");
+		GameObject coinStatus = Child(mission.gameObject, "CoinStatus");
 		foreach (string name in new string[] { "CoinBg", "BoostBg", "DropBg" }) {
-			Text(Child(Child(mission.gameObject, "CoinStatus"), name), "Text");
+			Text(Child(coinStatus, name), "Text");
 		}
 		mission.missionButtonPrefab = MissionButtonPrefab(prefabs, "BossStage");
 		mission.missionButtonPrefabMidBoss = MissionButtonPrefab(prefabs, "MidBossStage");
@@ -213,6 +214,7 @@ public static class Scene {
 	private static GameObject Child(GameObject parent, string name) {
 		GameObject child = new GameObject(name);
 		child.transform.parent = parent.transform;
+		child.transform.localPosition = Vector3.zero;
 		return child;
 	}
 

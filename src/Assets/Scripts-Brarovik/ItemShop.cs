@@ -81,7 +81,7 @@ public class ItemShop : MonoBehaviour {
 	}
 
 	public void buyItem(string productId) {
-		string shortId = productId.Replace(Property.BundleIdentifier + "g.", string.Empty );
+		string shortId = productId.Replace(Property.BundleIdentifier + ".", string.Empty );
 		addItem(shortId);
 	}
 

@@ -32,7 +32,7 @@ public static class Util {
 		int l = -1;
 		for (int j = 0; j < data.Length; j++) {
 			sum += data[j];
-			if (sum >= target) {
+			if (sum > target) {
 				l = j;
 				break;
 			}
