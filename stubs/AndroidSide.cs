@@ -1,7 +1,7 @@
 // Stand-in for the app's Android side (the Java helpers InAppBillingHelper, AppHelper, AnalyticsHelper, KumaApiHelper
-// and KoreanHelper that Native reaches through AndroidJavaClass). Not rebuilt: it prints each call it gets, keeps what
-// is set and reads it back. Billing answers unpaid: requestMarket buys nothing and never calls back, and ads are
-// never removed. Whether the device is online is a setting: ANDROID_ONLINE=0 in the environment, or Online.
+// and KoreanHelper that Native reaches through AndroidJavaClass). Not rebuilt: it prints each call it gets (a call
+// repeated frame after frame, once), keeps what is set and reads it back. Billing answers unpaid: requestMarket buys
+// nothing and never calls back, and ads are never removed. Whether the device is online is a setting: ANDROID_ONLINE=0 in the environment, or Online.
 using System;
 using System.Collections.Generic;
 
