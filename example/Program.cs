@@ -33,7 +33,9 @@ public static class Program {
 				Drag(float.Parse(words[1]));
 				break;
 			case "page":
-				Shown<WebViewObject>().Last().CallFromJS(line.Trim().Substring(5));
+				foreach (WebViewObject webView in Shown<WebViewObject>().Take(1)) {
+					webView.CallFromJS(line.Trim().Substring(5));
+				}
 				break;
 			case "wait":
 				Run(int.Parse(words[1]));
