@@ -50,14 +50,6 @@ namespace UnityEngine {
 			values[key] = value;
 		}
 
-		public static bool HasKey(string key) {
-			return values.ContainsKey(key);
-		}
-
-		public static void DeleteAll() {
-			values.Clear();
-		}
-
 		public static void Save() {
 			List<string> lines = new List<string>();
 			foreach (KeyValuePair<string, string> pair in values) {

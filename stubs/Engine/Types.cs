@@ -15,14 +15,6 @@ namespace UnityEngine {
 		}
 
 		public static Vector2 zero { get { return new Vector2(0, 0); } }
-
-		public static implicit operator Vector2(Vector3 v) {
-			return new Vector2(v.x, v.y);
-		}
-
-		public static implicit operator Vector3(Vector2 v) {
-			return new Vector3(v.x, v.y, 0);
-		}
 	}
 
 	public struct Vector3 {
@@ -88,7 +80,7 @@ namespace UnityEngine {
 	public enum WrapMode { Default, Once, Loop, PingPong, ClampForever }
 	public enum TouchPhase { Began, Moved, Stationary, Ended, Canceled }
 	public enum SystemLanguage { Chinese, English, Japanese, Korean, Unknown }
-	public enum RuntimePlatform { OSXEditor, WindowsEditor, IPhonePlayer, Android, LinuxPlayer }
+	public enum RuntimePlatform { OSXEditor, IPhonePlayer, Android }
 
 	public static class Screen {
 		public static int width { get { return 800; } }
