@@ -97,6 +97,12 @@ public class BridgeTests {
 		Assert.Equal(0, paging.getCurrentPage());
 		paging.setCurrentPageNumber(5);
 		Assert.Equal(1, paging.getCurrentPage());
+
+		paging = new PagingUtil();
+		paging.init(0, 10);
+		paging.changePage(1);
+		paging.changePage(-1);
+		Assert.Equal(0, paging.getCurrentPage());
 	}
 
 	[Fact]

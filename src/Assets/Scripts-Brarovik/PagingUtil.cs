@@ -22,6 +22,9 @@ public class PagingUtil {
 	}
 
 	public void changePage(int iMove) {
+		if (mPageCount == 0) {
+			return;
+		}
 		this.mPageIndex += iMove;
 		while (mPageIndex < 0) {
 			mPageIndex += mPageCount;
