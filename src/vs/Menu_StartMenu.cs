@@ -29,7 +29,7 @@ public class Menu_StartMenu :  Menu
 
 		getNewInfo();
 
-		if (GameData.GetTutorialStatus () == 4) {
+		if (GameData.GetTutorialStatus () == GameData.TUTORIAL_FINISHED) {
 			EL_Singleton<UITutorial>.GetInstance().destroyAllObject();
 		}
 

@@ -83,7 +83,7 @@ public class PartsDetailWindow : MonoBehaviour {
 	
 	public void OnPartsDetailWindowButtonPressed( UIButton uiButton){
 		if (uiButton.name == BACK_BUTTON) {
-			if(GameData.GetTutorialStatus() != 4){
+			if(GameData.GetTutorialStatus() != GameData.TUTORIAL_FINISHED){
 				return;
 			}
 
@@ -135,7 +135,7 @@ public class PartsDetailWindow : MonoBehaviour {
 			if(partsButtonParent.getFlag() == PartsButtonParent.PARTSBUTTON_EQUIPPED && (partsData.getPartsType() == buttonPartsData.getPartsType())){
 				partsButtonParent.activateOpenButton();
 				//update parts status to OPENED //savepartsstatus
-				partsData.setCollectStatus(2);
+				partsData.setCollectStatus(PartsButtonParent.PARTSBUTTON_OPENED);
 				EL_Singleton<GameData>.GetInstance().savePartsStatus(partsData);
 			}
 		}
@@ -145,16 +145,16 @@ public class PartsDetailWindow : MonoBehaviour {
 
 		AbstractPartsData currentEquippedParts = null;
 		switch (partsData.getPartsType ()) {
-		case 0:
+		case AbstractPartsData.PARTS_HEAD:
 			currentEquippedParts = GameData.currentPlayerData.head;
 			break;
-		case 1:
+		case AbstractPartsData.PARTS_BODY:
 			currentEquippedParts = GameData.currentPlayerData.body;
 			break;		
-		case 2:
+		case AbstractPartsData.PARTS_ARM:
 			currentEquippedParts = GameData.currentPlayerData.arm;
 			break;		
-		case 3:
+		case AbstractPartsData.PARTS_LEG:
 			currentEquippedParts = GameData.currentPlayerData.leg;
 			break;
 		default:
@@ -164,12 +164,12 @@ public class PartsDetailWindow : MonoBehaviour {
 
 		//set previous to opened
 		if(currentEquippedParts != null){
-			currentEquippedParts.setCollectStatus(2);
+			currentEquippedParts.setCollectStatus(PartsButtonParent.PARTSBUTTON_OPENED);
 			EL_Singleton<GameData>.GetInstance().savePartsStatus(currentEquippedParts);
 			Debug.Log("set " + currentEquippedParts.id + " to IS_OPENED");
 
 			//set new to equipped
-			partsData.setCollectStatus(3);
+			partsData.setCollectStatus(PartsButtonParent.PARTSBUTTON_EQUIPPED);
 			EL_Singleton<GameData>.GetInstance().savePartsStatus(partsData);
 
 			Debug.Log("set " + partsData.id + " to IS_EQUIPPED");
@@ -182,19 +182,19 @@ public class PartsDetailWindow : MonoBehaviour {
 	private void updatePlayerStatus(){
 		
 		switch (partsData.getPartsType()) {
-		case 0:
+		case AbstractPartsData.PARTS_HEAD:
 			GameData.currentPlayerData.headparts_id = partsData.id;
 			Debug.Log("head parts changed: " + partsData.id);
 			break;
-		case 1:
+		case AbstractPartsData.PARTS_BODY:
 			GameData.currentPlayerData.bodyparts_id = partsData.id;
 			Debug.Log("body parts changed: " + partsData.id);
 			break;		
-		case 2:
+		case AbstractPartsData.PARTS_ARM:
 			GameData.currentPlayerData.armparts_id = partsData.id;
 			Debug.Log("arm parts changed: " + partsData.id);
 			break;		
-		case 3:
+		case AbstractPartsData.PARTS_LEG:
 			GameData.currentPlayerData.legparts_id = partsData.id;
 			Debug.Log("leg parts changed: " + partsData.id);
 			break;
@@ -253,7 +253,7 @@ public class PartsDetailWindow : MonoBehaviour {
 	}
 
 	private void decideWeaponType(){
-		if(partsData.getPartsType() != 4){
+		if(partsData.getPartsType() != AbstractPartsData.PARTS_WEAPON){
 			slashDefObject.gameObject.SetActiveRecursively(true);
 			bluntDefObject.gameObject.SetActiveRecursively(true);
 			slashDefObject.setPartsData(partsData);

@@ -70,7 +70,7 @@ public class ItemShop : MonoBehaviour {
 
 	public static void requestPurchaseAdremove() {
 		if (!Property.release) {
-			addItemDebug(0);
+			addItemDebug(ItemShop.ITEMINDEX_ADDREMOVE);
 		} else {
 			Native.RequestPurchase(ItemShop.ITEMINDEX_ADDREMOVE);
 		}	

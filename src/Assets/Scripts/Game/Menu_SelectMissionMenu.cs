@@ -43,7 +43,7 @@ public class Menu_SelectMissionMenu : Menu, PagingInterface
 	public GameObject missionButtonContainer;
 	private PagingUtil pagingUtil;
 	private GameObject[] pagePositionObjects;
-	private int pagingAnimationStatus = 0;
+	private int pagingAnimationStatus = PAGINGANIMATION_NONE;
 	private int pagingStatus = PAGING_READY;
 	private bool triggerBounceBack = false;
 	private float vec = 0;
