@@ -68,7 +68,7 @@ public class Menu_StartMenu :  Menu
 			{
 				float adHeight = 0.20f;
 
-				int TOP = (int)((float)UnityEngine.Screen.height * adHeight);
+				int TOP = (int)(UnityEngine.Screen.height * adHeight);
 
 				m_WebView.SetMargins(0,
 				                     UnityEngine.Screen.height - TOP,

@@ -47,7 +47,7 @@ public class PartsButtonParent : MonoBehaviour {
 		newButton.SetActiveRecursively(true);
 		equippedButton.SetActiveRecursively(false);
 		lockedButton.SetActiveRecursively(false);
-		newButton.transform.Find("NewIcon").gameObject.GetComponent<Animation>().animation.wrapMode = WrapMode.Loop;
+		newButton.transform.Find("NewIcon").gameObject.GetComponent<Animation>().wrapMode = WrapMode.Loop;
 		imageUIButtonObject.GetComponent<UIButton>().Color = new Color(255,255,255,255);
 		flag = PARTSBUTTON_NEW;
 	}

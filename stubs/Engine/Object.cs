@@ -109,7 +109,6 @@ namespace UnityEngine {
 		}
 
 		public Transform transform { get { return mTransform; } }
-		public GameObject gameObject { get { return this; } }
 		public GUITexture guiTexture { get { return GetComponent<GUITexture>(); } }
 
 		public bool active {

@@ -114,8 +114,7 @@ public static class Native {
 
 		AndroidJavaClass classHelper = new AndroidJavaClass(Property.BundleIdentifier + ".AppHelper");
 		if (classHelper != null) {
-			int CLASS_SOUNDRESUME = classHelper.CallStatic<int>("getSoundResume");
-			return CLASS_SOUNDRESUME;
+			return classHelper.CallStatic<int>("getSoundResume");
 		}
 		return 0;
 	}
@@ -127,9 +126,7 @@ public static class Native {
 
 		AndroidJavaClass classHelper = new AndroidJavaClass(Property.BundleIdentifier + ".AppHelper");
 		if (classHelper != null) {
-			int CLASS_ADSREMOVED = classHelper.CallStatic<int>("isAdsRemoved");
-
-			return CLASS_ADSREMOVED == 1;
+			return classHelper.CallStatic<int>("isAdsRemoved") == 1;
 		}
 		return false;
 	}

@@ -4,13 +4,12 @@ using UnityEngine;
 
 public static class Util {
 	public static GameObject getImage(float z, string name) {
-		GUITexture guiTexture = new GUITexture();
 		GameObject gameObject = new GameObject();
 		gameObject.transform.position = new Vector3(0, 0, z);
 		gameObject.transform.localScale = Vector3.zero;
-		gameObject.gameObject.AddComponent(guiTexture.GetType());
+		gameObject.AddComponent(typeof(GUITexture));
 		gameObject.guiTexture.texture = (Texture2D)Resources.Load(name);
-		gameObject.gameObject.guiTexture.pixelInset = new Rect(10000, 10000, 128, 128);
+		gameObject.guiTexture.pixelInset = new Rect(10000, 10000, 128, 128);
 		return gameObject;
 	}
 
@@ -41,7 +40,7 @@ public static class Util {
 	}
 
 	public static float GetFrameRate(float delta) {
-		float flame = (float)(1.0 / (double)(float)60);
+		float flame = (float)(1.0 / 60);
 		return delta / flame;
 	}
 

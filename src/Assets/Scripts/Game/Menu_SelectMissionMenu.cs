@@ -77,8 +77,7 @@ public class Menu_SelectMissionMenu : Menu, PagingInterface
 
 		this.pagingUtil = new PagingUtil();
 		this.pagingUtil.init(EL_Singleton<StageDataList>.GetInstance().getTotalStageNum(), 10);
-		int pagep = GameData.GetViewingStageListPage();
-		this.pagingUtil.setCurrentPageNumber(pagep);
+		this.pagingUtil.setCurrentPageNumber(GameData.GetViewingStageListPage());
 		this.pagingUtil.UpdateItems( this );
 		
 		this.stagePageText.Text = pagingUtil.getPagingText();
@@ -358,7 +357,7 @@ public class Menu_SelectMissionMenu : Menu, PagingInterface
 					
 					instance.transform.parent = missionButtonContainer.transform;
 					float[] indentTmp = getMissionButtonXY( xpos, ypos, height );
-					instance.gameObject.transform.localPosition = new Vector3( indentTmp[0], indentTmp[1], -30 );
+					instance.transform.localPosition = new Vector3( indentTmp[0], indentTmp[1], -30 );
 					
 					instance.GetComponent<MissionButton>().setStageData( EL_Singleton<StageDataList>.GetInstance().stageArray[realindex] );
 					cnt++;
