@@ -28,15 +28,15 @@ public static class Util {
 		}
 		int target = (int)(Random.Range(0, 1f) * sum);
 		sum = 0;
-		int l = -1;
+		int index = -1;
 		for (int j = 0; j < data.Length; j++) {
 			sum += data[j];
 			if (sum > target) {
-				l = j;
+				index = j;
 				break;
 			}
 		}
-		return l;
+		return index;
 	}
 
 	public static float GetFrameRate(float delta) {

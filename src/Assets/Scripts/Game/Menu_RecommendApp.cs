@@ -8,7 +8,7 @@ public class Menu_RecommendApp : Menu
 	WebViewObject m_WebView = null;
 	private Menu mSubMenu;
 	string market = "googleplay";
-	string display_name = "landscape";
+	string orientation = "landscape";
 	
 	
 	public override void Open(GameObject iResumeObject, bool iIsAnimation)
@@ -78,7 +78,7 @@ public class Menu_RecommendApp : Menu
 
 
 	protected override void FinishOpen(){
-		m_WebView = Util.CreateWebView(Property.ApiUrl + "ads/pickuplist?lang=en_US&version=2&app=" + Property.BundleIdentifier + "&window=" + display_name + "&market=" + market,  OnEvent, true);
+		m_WebView = Util.CreateWebView(Property.ApiUrl + "ads/pickuplist?lang=en_US&version=2&app=" + Property.BundleIdentifier + "&window=" + orientation + "&market=" + market,  OnEvent, true);
 		if (m_WebView != null) {
 			float rateY = 0.1f;
 			int marginTop = (int)(Screen.width*rateY);
